@@ -1,0 +1,4 @@
+public class MenuScript
+{
+	public static bool bgSound = true;
+}
