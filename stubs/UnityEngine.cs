@@ -21,9 +21,9 @@ namespace UnityEngine
 
 		public static void Step (float seconds)
 		{
-			for (int n = (int)Math.Round (seconds / 0.02f); n > 0; n--)
+			for (int n = (int)Math.Round (seconds / Time.deltaTime); n > 0; n--)
 			{
-				Time.time += 0.02f;
+				Time.time += Time.deltaTime;
 				var live = Live<MonoBehaviour> ();
 				foreach (var b in live.Where (b => !b.started && b.gameObject.active))
 				{
