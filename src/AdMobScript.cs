@@ -22,6 +22,7 @@ public class AdMobScript : MonoBehaviour
 	private void OnInterstisialsClosed()
 	{
 		Debug.Log ("Interstisial ad closed by user");
+		Singletone <AndroidAdMobController>.instance.LoadInterstitialAd ();
 	}
 
 	private void GenerateAd()

@@ -1,6 +1,5 @@
 // Stand-in for the Android Native plugin's AdMob and Google Analytics.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public enum GADBannerSize { BANNER }
@@ -19,7 +18,7 @@ public class GoogleMobileAdBanner
 
 public class AndroidAdMobController
 {
-	Dictionary<string, Action> listeners = new Dictionary<string, Action> ();
+	Action closed;
 	int banners;
 	bool interstitial;
 
@@ -27,7 +26,7 @@ public class AndroidAdMobController
 	public void SetInterstisialsUnitID (string id) { }
 	public void SetGender (GoogleGenger gender) { }
 	public void LoadInterstitialAd () { interstitial = true; }
-	public void addEventListener (string eventName, Action action) { listeners[eventName] = listeners.ContainsKey (eventName) ? listeners[eventName] + action : action; }
+	public void addEventListener (string eventName, Action action) { if (eventName == "on_interstitial_ad_closed") closed += action; }
 	public void DestroyBanner (int id) { }
 
 	public void ShowInterstitialAd ()
@@ -36,8 +35,8 @@ public class AndroidAdMobController
 		{
 			interstitial = false;
 			Debug.Log ("AdMob: interstitial shown");
-			if (listeners.ContainsKey ("on_interstitial_ad_closed"))
-				listeners["on_interstitial_ad_closed"] ();
+			if (closed != null)
+				closed ();
 		}
 	}
 

@@ -86,8 +86,9 @@ public class GameTests
 		Assert.Equal (0, Count ("interstitial"));
 		Run ("wait 0.1");
 		Assert.Equal (1, Count ("interstitial shown\nInterstisial ad closed by user"));
-		Run ("play", "wait 0.1", "pause", "wait 0.1");
+		Run ("play", "wait 0.1", "pause", "wait 1.1");
 		Assert.Equal (2, Count ("Ad showed"));
+		Assert.Equal (2, Count ("interstitial shown"));
 		Assert.Equal (1, Count ("Ad hidden"));
 		GameObject.Destroy (game);
 		Assert.Equal (1, Count ("Ad destroyed"));
