@@ -29,7 +29,7 @@ public class Program
 		var word = line.Split (' ');
 		if (word[0] == "wait")
 			Engine.Step (float.Parse (word[1], CultureInfo.InvariantCulture));
-		var enemies = GameObject.FindGameObjectsWithTag ("Enemy").OrderBy (e => Vector2.Distance (e.transform.position, new Vector2 ()));
+		var enemies = GameObject.FindGameObjectsWithTag ("Enemy").OrderBy (e => Vector2.Distance (e.transform.position, new Vector2 ())).ToArray ();
 		if (word[0] == "tap" && enemies.Any ())
 			enemies.First ().GetComponent<EnemyScript> ().Fly ();
 		if (word[0] == "pause" || word[0] == "play")

@@ -64,6 +64,7 @@ public class LeanTween : MonoBehaviour
 
 	void Update ()
 	{
+		tweens.RemoveAll (tween => !Engine.scene.Contains (tween.gameObject));
 		foreach (var tween in tweens.ToArray ())
 		{
 			tween.passed += Time.deltaTime;
