@@ -4,7 +4,7 @@ public class AdMobScript : MonoBehaviour
 {
 	private const string MY_BANNERS_AD_UNIT_ID = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 	private const string MY_INTERSTISIALS_AD_UNIT_ID = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
-	private GoogleMobileAdBanner banneAd;
+	private GoogleMobileAdBanner bannerAd;
 
 	// Use this for initialization
 	void Start () 
@@ -27,9 +27,9 @@ public class AdMobScript : MonoBehaviour
 
 	private void GenerateAd()
 	{
-		banneAd = Singletone<AndroidAdMobController>.instance.CreateAdBanner (TextAnchor.LowerCenter, GADBannerSize.BANNER); 
+		bannerAd = Singletone<AndroidAdMobController>.instance.CreateAdBanner (TextAnchor.LowerCenter, GADBannerSize.BANNER); 
 		// The banner starts hidden, and Update alone decides when it appears.
-		banneAd.ShowOnLoad = false; // don't show ad on load
+		bannerAd.ShowOnLoad = false; // don't show ad on load
 		Debug.Log ("Ad generated");
 	}
 
@@ -37,9 +37,9 @@ public class AdMobScript : MonoBehaviour
 	{
 		// Update calls this every frame while paused or over, so the IsOnScreen check means the
 		// banner shows and the interstitial is scheduled once per pause or game over.
-		if(banneAd.IsLoaded && banneAd.IsOnScreen == false)
+		if(bannerAd.IsLoaded && bannerAd.IsOnScreen == false)
 		{
-			banneAd.Show();
+			bannerAd.Show();
 			// The interstitial follows the banner after one second, and the string must match the
 			// method name.
 			Invoke ("ShowInterstitialAd", 1f);
@@ -56,21 +56,21 @@ public class AdMobScript : MonoBehaviour
 
 	private void HideAd()
 	{
-		if(banneAd.IsOnScreen == true)
+		if(bannerAd.IsOnScreen == true)
 		{
-			banneAd.Hide();
+			bannerAd.Hide();
 			Debug.Log ("Ad hidden");
 		}
 	}
 
 	private void DestroyAd()
 	{
-		if(banneAd != null)
+		if(bannerAd != null)
 		{
-			banneAd.Hide();
-			Singletone<AndroidAdMobController>.instance.DestroyBanner(banneAd.id);
+			bannerAd.Hide();
+			Singletone<AndroidAdMobController>.instance.DestroyBanner(bannerAd.id);
 			// Cleared so that a second call does nothing.
-			banneAd = null;
+			bannerAd = null;
 			Debug.Log ("Ad destroyed");
 		}
 	}

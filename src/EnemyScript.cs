@@ -119,8 +119,8 @@ public class EnemyScript : MonoBehaviour
 				AudioSource.PlayClipAtPoint(enemyWinSound, transform.position);
 
 			//mencari seluruh exe sonya yang tersisa dan penghancuran exe sony
-			GameObject[] enmies = GameObject.FindGameObjectsWithTag("Enemy");
-			foreach(GameObject enemy in enmies)
+			GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+			foreach(GameObject enemy in enemies)
 			{
 				EnemyScript script = enemy.GetComponent<EnemyScript>();
 				// The winner set isWinner before this sweep, so it stays on screen, and every

@@ -15,8 +15,8 @@ public class EnemySpawnScript : MonoBehaviour
 		Spawn ();
 	}
 
-	public static void Spawning ( bool spawing){
-		SPAWNING = spawing;
+	public static void Spawning ( bool spawning){
+		SPAWNING = spawning;
 	}
 
 	void Spawn () 
@@ -27,8 +27,8 @@ public class EnemySpawnScript : MonoBehaviour
 			int index = Random.Range (0, enemies.GetLength(0));
 
 			//untuk memunculkan posisi dari randam spawn 
-			Vector2 randamPosition = RandomOnUnitCircle2D(spawnRadius);
-			Instantiate (enemies[index], new Vector3 (randamPosition.x, randamPosition.y, 0), Quaternion.identity);
+			Vector2 randomPosition = RandomOnUnitCircle2D(spawnRadius);
+			Instantiate (enemies[index], new Vector3 (randomPosition.x, randomPosition.y, 0), Quaternion.identity);
 		}
 		//Invoke jika selesai 1 di lajutin lagi
 		Invoke ("Spawn", Random.Range(spawnTimeMin, spawnTimeMax));
