@@ -55,7 +55,7 @@ public class EnemyScript : MonoBehaviour
 		 * distance/ speed = time
 		 * time = distance / speed
 		 */
-		float time = Mathf.Abs(Vector2.Distance ((Vector2)transform.position, homePosition)) / Speed; 
+		float time = Mathf.Abs(Vector2.Distance (transform.position, homePosition)) / Speed; 
 		// The linear ease keeps the speed constant, so 10 units at Speed 2 takes 5 seconds.
 		LeanTween.move (gameObject,  homePosition, time) .setEase (LeanTweenType.linear);
 	}
@@ -91,7 +91,7 @@ public class EnemyScript : MonoBehaviour
 			LeanTween.scale(gameObject, new Vector3( 1.1f, 1.1f, 0f), 0.5f).setEase (LeanTweenType.easeOutBounce);
 
 			//code untuk menggerakan posisi exe sono menjadi mundur ke asal
-			float time = Mathf.Abs(Vector2.Distance ((Vector2)transform.position, (Vector2)firstSpawnPosition)) / (Speed * 2); 
+			float time = Mathf.Abs(Vector2.Distance (transform.position, firstSpawnPosition)) / (Speed * 2); 
 			// The retreat runs at double speed, so 6 units at Speed 3 takes 1 second. DestroyMe
 			// removes the enemy once it is back on its spawn point.
 			LeanTween.move (gameObject,  firstSpawnPosition, time) .setEase (LeanTweenType.linear).setOnComplete (DestroyMe);
